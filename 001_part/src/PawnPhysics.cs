@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class PawnPhysics : MonoBehaviour {
+	
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// For the first second since startup the pawn is slid along x at 6 units per second, about
+		// 6 units total.
+		if (Time.time < 1.0f) {
+			transform.position += new Vector3(6.0f*Time.deltaTime, 0.0f, 0.0f);
+		}
+		else {
+			// After that, physics takes over and the pawn falls under gravity.
+			rigidbody.isKinematic = false;
+			rigidbody.useGravity = true;
+		}
+	}
+}
