@@ -50,9 +50,10 @@ public sealed class Board : MonoBehaviour
     // logic flags to handle mouse input correctly
     bool fSelectAlreadyHandled = false;
     const float DIST_BEFORE_DRAG_STARTS = 15.0f;	// in screen coordinates, roughly pixels
-    Vector3 dragStartPos = Vector3.zero;			// in worldcoordinates
+    Vector3 dragStartPos = Vector3.zero;			// in screen coordinates; zero when no drag can start
     Vector2 dragFromBoardCoords = Vector2.zero;		// acquired upon mouse down
     bool fClickedOnAlreadySelected = false;
+    Arrow arrowDragged = null;						// picked up from the board, following the mouse
     private float shakeSelectedPoolStart;			// time that the selected arrow pool started shaking
 
     public AudioClip alertSound;
@@ -536,6 +537,111 @@ public sealed class Board : MonoBehaviour
     public void SetSelectAlreadyHandled()
     {
         fSelectAlreadyHandled = true;
+    }
+
+    ////////////////////////////
+    // MOUSE INPUT
+    // Read after every Update, so that a press that an arrow's selector handled in its Update, or
+    // that came with a reset, does not act on the board as well.
+    void LateUpdate()
+    {
+        if (Input.GetButtonDown("Jump"))
+        {
+            RotateSelectedArrowPool();
+        }
+
+        bool fHandled = fSelectAlreadyHandled;
+        fSelectAlreadyHandled = false;
+
+        if (Input.GetButtonDown("Select"))
+        {
+            if (!fHandled)
+                HandlePress();
+        }
+        else if (Input.GetButton("Select"))
+        {
+            // holding on an arrow and moving far enough picks it up
+            if (dragStartPos != Vector3.zero && Vector3.Distance(Input.mousePosition, dragStartPos) > DIST_BEFORE_DRAG_STARTS)
+                StartDrag();
+        }
+        else
+        {
+            HandleRelease();
+        }
+    }
+
+    void HandlePress()
+    {
+        Vector3 pos;
+        int x, y;
+
+        dragStartPos = Vector3.zero;
+        fClickedOnAlreadySelected = false;
+        if (!GetPositionOfMouseOver(out pos) || !XYFromPosition(pos, out x, out y))
+            return;
+
+        Arrow arrow = GetArrowAtPos(x, y);
+        if (arrow == null)
+        {
+            UnselectArrow();
+            if (iPoolSelected >= 0 && aArrowPool[iPoolSelected].GetCount() > 0)
+            {
+                PlaceArrow(iPoolSelected, x, y);
+            }
+            else
+            {
+                // nothing left to lay: shake the selected pool and sound the alert
+                shakeSelectedPoolStart = Time.time;
+                audio.PlayOneShot(alertSound);
+            }
+            return;
+        }
+
+        // A press on the selected arrow drops the selection once released without a drag.
+        fClickedOnAlreadySelected = (arrow == arrowSelected);
+        if (!fClickedOnAlreadySelected)
+        {
+            UnselectArrow();
+            SelectArrow(arrow.gameObject);
+        }
+        dragStartPos = Input.mousePosition;
+        dragFromBoardCoords = new Vector2(x, y);
+    }
+
+    void StartDrag()
+    {
+        int x = (int)dragFromBoardCoords.x;
+        int y = (int)dragFromBoardCoords.y;
+
+        dragStartPos = Vector3.zero;
+        fClickedOnAlreadySelected = false;
+        UnselectArrow();
+        Arrow arrow = GetArrowAtPos(x, y);
+        if (arrow != null)
+        {
+            PickupArrow(arrow.gameObject, x, y, true);
+            arrowDragged = arrow;
+        }
+    }
+
+    // A dragged arrow lands on the free square under the mouse, else flies back to its pool.
+    void HandleRelease()
+    {
+        Vector3 pos;
+        int x, y;
+
+        if (fClickedOnAlreadySelected)
+        {
+            UnselectArrow();
+            fClickedOnAlreadySelected = false;
+        }
+        dragStartPos = Vector3.zero;
+        if (arrowDragged == null)
+            return;
+
+        if (!GetPositionOfMouseOver(out pos) || !XYFromPosition(pos, out x, out y) || !PlaceArrow(arrowDragged.gameObject, x, y))
+            arrowDragged.FlyBack();
+        arrowDragged = null;
     }
 
     // returns false if the level does not exist
