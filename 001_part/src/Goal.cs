@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A goal off the edge of the board. A goal of colour None takes pawns of either colour; a goal
-/// with a lid takes none while a key is left on the board.
+/// A goal off the edge of the board. It takes the pawns of its colour, or of either colour when
+/// its colour is None; a goal with a lid takes none while a key is left on the board.
 /// </summary>
 public class Goal : Piece
 {
@@ -14,5 +14,11 @@ public class Goal : Piece
         color = colorIn;
         fLid = fLidIn;
         MoveTo(xIn, yIn);
+    }
+
+    public bool Takes(PieceColor colorPawn)
+    {
+        return (color == PieceColor.None || color == colorPawn)
+            && (!fLid || Globals.board.GetKeyCount() == 0);
     }
 }
