@@ -20,7 +20,6 @@ namespace UnityEngine
     public class GUIContent
     {
         public string text;
-        public Texture image;
         public GUIContent(string textIn) { text = textIn; }
     }
 
@@ -31,7 +30,6 @@ namespace UnityEngine
 
         public Vector2 CalcSize(GUIContent content)
         {
-            if (content.image != null) return new Vector2(content.image.width, content.image.height);
             string[] lines = (content.text ?? "").Split('\n');
             int longest = 0;
             foreach (string line in lines) longest = System.Math.Max(longest, line.Length);
@@ -118,8 +116,6 @@ namespace UnityEngine
             sliderSet.Clear();
         }
 
-        static string Caption(string text, Texture tex) { return tex != null ? tex.name : text; }
-
         // Records the control; true when it is the one that the frame's press went to.
         internal static bool Control(string kind, string caption, Rect r, string value)
         {
@@ -134,12 +130,12 @@ namespace UnityEngine
 
         public static bool Button(Rect r, string text) { return Control("Button", text, r, null); }
         public static bool Button(Rect r, string text, GUIStyle style) { return Control("Button", text, r, null); }
-        public static bool Button(Rect r, Texture tex, GUIStyle style) { return Control("Button", Caption(null, tex), r, null); }
+        public static bool Button(Rect r, Texture tex, GUIStyle style) { return Control("Button", tex.name, r, null); }
         public static void Label(Rect r, string text) { Control("Label", text, r, null); }
-        public static void Label(Rect r, Texture tex) { Control("Label", Caption(null, tex), r, null); }
+        public static void Label(Rect r, Texture tex) { Control("Label", tex.name, r, null); }
         public static void Label(Rect r, string text, GUIStyle style) { Control("Label", text, r, null); }
-        public static void Label(Rect r, Texture tex, GUIStyle style) { Control("Label", Caption(null, tex), r, null); }
-        public static void Label(Rect r, GUIContent content, GUIStyle style) { Control("Label", Caption(content.text, content.image), r, null); }
+        public static void Label(Rect r, Texture tex, GUIStyle style) { Control("Label", tex.name, r, null); }
+        public static void Label(Rect r, GUIContent content, GUIStyle style) { Control("Label", content.text, r, null); }
 
         // Returns the value that the host set for this slider of the frame, else its own.
         internal static float Slider(Rect r, float value, float min, float max)
