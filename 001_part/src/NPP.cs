@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// A chess piece of one colour. It captures a pawn of the other colour that reaches a square it
@@ -35,14 +36,25 @@ public class NPP : Piece
             default: if (!fStraight && !fDiagonal) return false; break;
         }
 
-        for (int i = 1; i < cStep; i++)
+        foreach (Vector2 pass in SquaresPassed(xTo, yTo))
         {
-            int xPass = x + i * dx / cStep;
-            int yPass = y + i * dy / cStep;
-            if (At(typeof(Checker), xPass, yPass) != null || At(typeof(NPP), xPass, yPass) != null)
+            if (At(typeof(Checker), (int)pass.x, (int)pass.y) != null || At(typeof(NPP), (int)pass.x, (int)pass.y) != null)
                 return false;
         }
         return true;
+    }
+
+    // The squares between the piece and the target, in order from the piece
+    List<Vector2> SquaresPassed(int xTo, int yTo)
+    {
+        int dx = xTo - x;
+        int dy = yTo - y;
+        int cStep = Mathf.Max(Mathf.Abs(dx), Mathf.Abs(dy));
+        List<Vector2> squares = new List<Vector2>();
+
+        for (int i = 1; i < cStep; i++)
+            squares.Add(new Vector2(x + i * dx / cStep, y + i * dy / cStep));
+        return squares;
     }
 
     /// <summary>
@@ -63,14 +75,10 @@ public class NPP : Piece
     // square it passes short of the pawn's; then the pawn is spared and the capturer stands there.
     bool MoveToCapture(int xTo, int yTo)
     {
-        int dx = xTo - x;
-        int dy = yTo - y;
-        int cStep = Mathf.Max(Mathf.Abs(dx), Mathf.Abs(dy));
-
-        for (int i = 1; i < cStep; i++)
+        foreach (Vector2 pass in SquaresPassed(xTo, yTo))
         {
-            int xPass = x + i * dx / cStep;
-            int yPass = y + i * dy / cStep;
+            int xPass = (int)pass.x;
+            int yPass = (int)pass.y;
             foreach (NPP npp in All(typeof(NPP)))
             {
                 if (npp.color != color && npp.CanMoveTo(xPass, yPass))

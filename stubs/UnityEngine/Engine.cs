@@ -98,7 +98,7 @@ namespace UnityEngine
             }
             foreach (Component c in live)
                 c.Call("Update");
-            foreach (Component c in Live())
+            foreach (Component c in live)
             {
                 Rigidbody body = c as Rigidbody;
                 if (body != null && !body.isKinematic && body.useGravity)
@@ -107,11 +107,11 @@ namespace UnityEngine
                     body.transform.position += body.velocity * Time.deltaTime;
                 }
             }
-            foreach (Component c in Live())
-                if (c.started) c.Call("LateUpdate");
+            foreach (Component c in live)
+                c.Call("LateUpdate");
             GUI.BeginFrame();
-            foreach (Component c in Live())
-                if (c.started) c.Call("OnGUI");
+            foreach (Component c in live)
+                c.Call("OnGUI");
             GUI.EndFrame();
             EndOfFrame();
             down.Clear();

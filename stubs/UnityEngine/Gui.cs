@@ -74,12 +74,12 @@ namespace UnityEngine
         public delegate void WindowFunction(int id);
         public static GUISkin skin;
 
-        internal static List<Drawn> drawn = new List<Drawn>(), last = new List<Drawn>();
+        static List<Drawn> drawn = new List<Drawn>(), last = new List<Drawn>();
         static Vector2 offset;
         static bool inWindow;
         static Drawn clicked;
         static int slider;
-        internal static readonly Dictionary<int, float> sliderSet = new Dictionary<int, float>();
+        static readonly Dictionary<int, float> sliderSet = new Dictionary<int, float>();
 
         public static List<Drawn> LastFrame { get { return last; } }
         public static void SetSlider(int n, float value) { sliderSet[n] = value; }
