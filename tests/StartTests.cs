@@ -104,7 +104,7 @@ public class StartTests
         Assert.Contains("object Key (21.0, 0.0, 21.0)", Game.Do("show"));
 
         Game.Menu();
-        Assert.Contains("Welcome to Pawns!", Game.Do("click Tutorial", "show"));
+        Assert.Contains("Your mission is to get the pawns into their wooden box.", Game.Do("click Tutorial", "show"));
         Assert.DoesNotContain("Welcome", Game.Do("click Click Here to Continue", "show"));
     }
 
