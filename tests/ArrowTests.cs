@@ -18,6 +18,7 @@ public class ArrowTests
         Assert.Equal(Arrow.ArrowState.selected, At(2, 4).state);
         Assert.True(HasSelector());
         Assert.Contains("play place arrow", Engine.printed);
+        Assert.Equal(new Rect(10, 10, 64, 64), Game.Control("green arrows").rect);
     }
 
     [Fact]

@@ -59,8 +59,8 @@ public class Arrow : MonoBehaviour {
     public void Set(ArrowType typeIn, Vector3 startPosIn, Vector3 dirIn, ArrowState stateIn) {
         type = typeIn;
         poolPosition = startPosIn;
-        state = stateIn;
         Set(dirIn);
+        state = stateIn;
     }
 
     public void Set(Vector3 dirIn) {

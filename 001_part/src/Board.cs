@@ -335,9 +335,9 @@ public sealed class Board : MonoBehaviour
     {
         for (int i = 0; i < cArrowPool; i++)
         {
-            // If every pool is empty, the selection is left unchanged, which after a first reset
-            // is -1.
-            if (aArrowPool[i].GetCountIncludingUsed() > 0)
+            // If every pool is empty or missing, the selection is left unchanged, which after a
+            // first reset is -1.
+            if (aArrowPool[i] != null && aArrowPool[i].GetCountIncludingUsed() > 0)
             {
                 SetSelectedArrowPool(i);
                 break;

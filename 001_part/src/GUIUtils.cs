@@ -48,9 +48,8 @@ class GUIUtils
 	public static bool ToggleWithPref(string key, string lbl,
 		bool defaultValue, bool readOnly) {
 		
-		// A missing key reads as 0, so the toggle starts off. Any nonzero stored value counts as
-		// on.
-		int current = PlayerPrefs.GetInt(key);
+		// A missing key reads as defaultValue. Any nonzero stored value counts as on.
+		int current = PlayerPrefs.GetInt(key, defaultValue ? 1 : 0);
 
 		bool boolCurrent = (current == 0 ? false : true);
 		bool boolNew = GUILayout.Toggle(boolCurrent, lbl);

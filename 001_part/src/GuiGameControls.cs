@@ -63,13 +63,13 @@ public class GuiGameControls : MonoBehaviour {
 		
 		Rect speedBtnNormalRect = 
 			new Rect(tlArrow.x, yCenter - speedBtnNormal.height / 4,
-				 speedBtnNormal.height * scaleSliderLabels, speedBtnNormal.width * scaleSliderLabels);
+				 speedBtnNormal.width * scaleSliderLabels, speedBtnNormal.height * scaleSliderLabels);
 		Rect spdSliderRect =
 			new Rect(speedBtnNormalRect.x + speedBtnNormal.width * scaleSliderLabels,  yCenter,
 				widthSpeedSlider, playBtnRect.height);
 		Rect speedBtnFastRect =
 			new Rect(spdSliderRect.x + widthSpeedSlider + 5,  speedBtnNormalRect.y,
-				speedBtnFast.height * scaleSliderLabels, speedBtnFast.width * scaleSliderLabels);
+				speedBtnFast.width * scaleSliderLabels, speedBtnFast.height * scaleSliderLabels);
 			
 
         Rect backBtnRect = new Rect(
@@ -131,8 +131,9 @@ public class GuiGameControls : MonoBehaviour {
         GUI.Label(speedBtnFastRect, speedBtnFast);
 
         if (GUI.Button(backBtnRect, exitBtn, arrowsStyle)) {
+			// DoExitMenu clicks itself when it pauses play.
+			fChanged = !Globals.controller.IsPlaying();
 			DoExitMenu();
-			fChanged = true;
 		}
 
 		// The click sound plays only when a call reported a real state change, or on exit.
@@ -157,7 +158,7 @@ public class GuiGameControls : MonoBehaviour {
         int iSelected = Globals.board.GetSelectedArrowPool();
         float buttonSize = arrowTexture[0].height;
 
-        Rect countsRect = new Rect(tlArrow.x, tlArrow.y, tlArrow.x + buttonSize, tlArrow.y + buttonSize);
+        Rect countsRect = new Rect(tlArrow.x, tlArrow.y, buttonSize, buttonSize);
         Rect labelRect = countsRect;
         labelRect.x += buttonSize + arrowMargin; // Moves it horizontally next to the texture
         labelRect.y += buttonSize / 2 - 16;

@@ -2,16 +2,18 @@ using UnityEngine;
 
 public class PawnPhysics : MonoBehaviour {
 	
+	float timeStart;
+	
 	// Use this for initialization
 	void Start () {
-		
+		timeStart = Time.time;
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		// For the first second since startup the pawn is slid along x at 6 units per second, about
+		// For the first second since Start the pawn is slid along x at 6 units per second, about
 		// 6 units total.
-		if (Time.time < 1.0f) {
+		if (Time.time - timeStart < 1.0f) {
 			transform.position += new Vector3(6.0f*Time.deltaTime, 0.0f, 0.0f);
 		}
 		else {

@@ -200,7 +200,7 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         internal static readonly Dictionary<string, object> values = new Dictionary<string, object>();
-        public static int GetInt(string key) { return values.TryGetValue(key, out object v) ? (int)v : 0; }
+        public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out object v) ? (int)v : defaultValue; }
         public static void SetInt(string key, int value) { values[key] = value; }
         public static float GetFloat(string key, float defaultValue) { return values.TryGetValue(key, out object v) ? (float)v : defaultValue; }
         public static void SetFloat(string key, float value) { values[key] = value; }
