@@ -275,7 +275,7 @@ public sealed class Board : MonoBehaviour
         return aArrowPool[i];
     }
 
-    public int GetArrowCountAsString(Arrow.ArrowType type)
+    public int GetArrowCount(Arrow.ArrowType type)
     {
         int i = ArrowTypeToIndex(type);
         return aArrowPool[i].GetCount();

@@ -168,9 +168,9 @@ public class GuiGameControls : MonoBehaviour {
         System.Collections.IEnumerator myEnumerator = System.Enum.GetValues(typeof(Arrow.ArrowType)).GetEnumerator();
         while (myEnumerator.MoveNext())
         {
-            Arrow.ArrowType ArrowType = (Arrow.ArrowType)myEnumerator.Current;
-            ArrowPool pool = Globals.board.GetArrowPool(ArrowType);
-			int nArrowID = (int) ArrowType;
+            Arrow.ArrowType arrowType = (Arrow.ArrowType)myEnumerator.Current;
+            ArrowPool pool = Globals.board.GetArrowPool(arrowType);
+			int nArrowID = (int) arrowType;
             // Pools with no arrows, used or unused, are skipped and take no vertical slot.
             if (pool != null && pool.GetCountIncludingUsed() > 0)
             {
@@ -182,7 +182,7 @@ public class GuiGameControls : MonoBehaviour {
 					tex = arrowTextureDisabled[nArrowID];
 				}
                 if (GUI.Button(countsRect, tex, arrowsStyle)) {
-                    Globals.board.SetSelectedArrowPool((int)ArrowType);
+                    Globals.board.SetSelectedArrowPool(nArrowID);
 				}
 
                 if (pool != null) {

@@ -219,19 +219,16 @@ public class Puzzles {
 
 	public static bool AreAllPuzzlesSolved()
 	{
-		// Despite its name this flag means an unsolved puzzle was found; it stops the loop at the
-		// first one.
-		bool fSolved = false;		// true if puzzle found that is not solved
-		int i = 0;
+		// The loop stops at the first unsolved puzzle.
+		bool fUnsolvedFound = false;		// true if puzzle found that is not solved
 		int iPuzzle = GetFirstPuzzle();
-		while (iPuzzle >= 0 && !fSolved) {
+		while (iPuzzle >= 0 && !fUnsolvedFound) {
 			// if not yet solved, exit
-			fSolved = !IsSolved(iPuzzle);
+			fUnsolvedFound = !IsSolved(iPuzzle);
 			iPuzzle = GetNextPuzzle(iPuzzle);
-			i++;
 		}
 		// if any puzzle unsolved return false, else return true		
-		return !fSolved;
+		return !fUnsolvedFound;
 	}
 	
 	/// <summary>
@@ -240,14 +237,12 @@ public class Puzzles {
 	/// </summary>
 	public static void ResetAll()
 	{
-		int i = 0;
 		int iPuzzle = GetFirstPuzzle();
 		while (iPuzzle >= 0) {
 			// reset solved flag
 			SetIsSolved(iPuzzle, false);
 
 			iPuzzle = GetNextPuzzle(iPuzzle);
-			i++;
 		}
 	}
 	
