@@ -167,10 +167,8 @@ public class Arrow : MonoBehaviour {
             else
             if (IsFlying()) {
         // Fly ourselves if necessary
-                Vector3 pos;
-                pos = Vector3.Lerp(flyFromPosition, flyToPosition,
+                transform.position = Vector3.Lerp(flyFromPosition, flyToPosition,
                     Mathf.Clamp01((Time.realtimeSinceStartup - flyToTimeStart) / flyToDuration));
-                    transform.position = pos;
                 // The landing step runs on the first frame past the duration, after the final
                 // position is already set.
                 if (Time.realtimeSinceStartup > (flyToTimeStart + flyToDuration)) {
@@ -250,7 +248,7 @@ public class Arrow : MonoBehaviour {
             RaycastHit hit = new RaycastHit();
             // Only colliders on layer 9 are hit, so the arrow and board are ignored.
             int mask = 1 << 9; // layer 9 is selector
-            if (Physics.Raycast(ray, out hit, (float)1000.0, mask)) {
+            if (Physics.Raycast(ray, out hit, 1000f, mask)) {
                 Vector3 dirChanged = Vector3.zero;
                 Vector3 vec = hit.point;
 

@@ -69,12 +69,9 @@ public class ArrowPool  {
 
     public Vector3 GetWorldPosition() {
        
-        Camera camera = Camera.mainCamera;
-        Vector3 posWorld;
         // Move from middle of screen rect down number of pool units
         Vector3 posScreen = new Vector3(r.x + (r.width/2), Screen.height - r.y - (r.height/2), Camera.mainCamera.nearClipPlane + 40);
-        posWorld = camera.ScreenToWorldPoint(posScreen);
-        return posWorld;
+        return Camera.mainCamera.ScreenToWorldPoint(posScreen);
     }
 
 }

@@ -77,9 +77,7 @@ public sealed class Board : MonoBehaviour
         // Each square is 6 world units wide, so adding 3 lands on its centre. For example x=2
         // gives 15. Launchers and goals use -1 or sizeBoard, which puts them one square outside
         // the grid; x=-1 gives -3.
-        Vector3 pos = new Vector3(3 + 6 * x, 0.0f, 3 + 6 * y);		// move to center of squares
-
-        return pos;
+        return new Vector3(3 + 6 * x, 0.0f, 3 + 6 * y);		// move to center of squares
     }
 
 
@@ -659,14 +657,14 @@ public sealed class Board : MonoBehaviour
         aobjTemp = GameObject.FindGameObjectsWithTag("resetsWithPuzzle");
 
         foreach (GameObject obj in aobjTemp)
-            Destroy((Object)obj);
+            Destroy(obj);
 
         // on the first reset of a level also destroy the objects that live for the whole level
         if (fFirstTime)
         {
             aobjTemp = GameObject.FindGameObjectsWithTag("resetsWithLevel");
             foreach (GameObject obj in aobjTemp)
-                Destroy((Object)obj);
+                Destroy(obj);
         }
 
 	

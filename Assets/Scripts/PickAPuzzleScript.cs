@@ -37,7 +37,7 @@ public class PickAPuzzleScript : MonoBehaviour {
         textureSize.y = puzzleButtonSize.y - 4.0f;
 
         // Integer division: an odd width or screen loses half a pixel when centred.
-        Rect r = new Rect((float)(Screen.width / 2 - windowWidth / 2), marginSize.y, windowWidth, windowHeight);
+        Rect r = new Rect(Screen.width / 2 - windowWidth / 2, marginSize.y, windowWidth, windowHeight);
         GUI.Window(0, r, DoWindow, "Pick a Puzzle");
 
         Rect rButton = new Rect(0.5f * (Screen.width - buttonSize.x),
