@@ -74,10 +74,10 @@ public sealed class Board : MonoBehaviour
     // helpful board helpers
     public Vector3 PosFromXY(int x, int y)
     {
-        // Each square is 6 world units wide, so adding 3 lands on its centre. For example x=2
-        // gives 15. Launchers and goals use -1 or sizeBoard, which puts them one square outside
+        // Each square is UNITS_PER_SQUARE (6) world units wide, so adding half of it lands on its
+        // centre. For example x=2 gives 15. Launchers and goals use -1 or sizeBoard, which puts them one square outside
         // the grid; x=-1 gives -3.
-        return new Vector3(3 + 6 * x, 0.0f, 3 + 6 * y);		// move to center of squares
+        return new Vector3(UNITS_PER_SQUARE / 2 + UNITS_PER_SQUARE * x, 0.0f, UNITS_PER_SQUARE / 2 + UNITS_PER_SQUARE * y);		// move to center of squares
     }
 
 
@@ -105,8 +105,8 @@ public sealed class Board : MonoBehaviour
     {
         // Floor rather than a cast truncation keeps small negative positions off the board. For
         // example z=-2 gives Floor(-0.33) = -1, not 0; x=15 gives square 2.
-        x = (int)Mathf.Floor(posToTest.x / 6.0f);
-        y = (int)Mathf.Floor(posToTest.z / 6.0f);
+        x = (int)Mathf.Floor(posToTest.x / UNITS_PER_SQUARE);
+        y = (int)Mathf.Floor(posToTest.z / UNITS_PER_SQUARE);
         
         return (!IsOffTheBoard(x,y));
     }

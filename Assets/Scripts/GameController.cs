@@ -9,7 +9,7 @@ public class GameController : MonoBehaviour
 {
     public AudioClip clickSound;
 
-    int iLevel = 100;
+    int iLevel = Puzzles.GetFirstPuzzle();
     float speed = 1;
     bool fPlaying = false;
     bool fStarted = false;          // play has started since the puzzle was loaded or rewound

@@ -34,7 +34,7 @@ public class GuiMainMenu : MonoBehaviour {
             GameController controller = (GameController)FindObjectOfType(typeof(GameController));
             // FindObjectOfType returns null when no GameController is in the scene, and SetLevel
             // would then throw.
-            controller.SetLevel(100);
+            controller.SetLevel(Puzzles.GetFirstPuzzle());
             Application.LoadLevel("PuzzleScene");
         }
         GUILayout.FlexibleSpace();
