@@ -44,7 +44,7 @@ public sealed class Board : MonoBehaviour
     public GameObject[] prefabArrow;
     ArrowPool[] aArrowPool = new ArrowPool[cArrowPool];
     Arrow arrowSelected = null;
-    int iPoolSelected = -1;				// the index of type GreenBlackWhite.types of the arrow pool to draw from
+    int iPoolSelected = -1;				// the index (Arrow.ArrowType as int) of the arrow pool to draw from
     GameObject[,] aarrowPlaced;
 
     // logic flags to handle mouse input correctly
