@@ -75,8 +75,8 @@ public sealed class Board : MonoBehaviour
     public Vector3 PosFromXY(int x, int y)
     {
         // Each square is UNITS_PER_SQUARE (6) world units wide, so adding half of it lands on its
-        // centre. For example x=2 gives 15. Launchers and goals use -1 or sizeBoard, which puts them one square outside
-        // the grid; x=-1 gives -3.
+        // centre. For example x=2 gives 15. Launchers and goals use -1 or sizeBoard, which puts
+        // them one square outside the grid; x=-1 gives -3.
         return new Vector3(UNITS_PER_SQUARE / 2 + UNITS_PER_SQUARE * x, 0.0f, UNITS_PER_SQUARE / 2 + UNITS_PER_SQUARE * y);		// move to center of squares
     }
 
